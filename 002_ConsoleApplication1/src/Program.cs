@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows;
 using ConsoleApplication1;
 using IniParser;
+using IniParser.Model;
 
 namespace ConsoleApplication1
 {
