@@ -42,16 +42,13 @@ namespace ConsoleApplication1
         }
 
         /// <summary>
-        /// Returns false and prints a message when the card lies beyond the field size. Only the
-        /// upper bounds are checked.
+        /// Returns false and prints a message when the card lies outside the field.
         /// </summary>
         public bool AddCard(Card card, Point location)
         {
             bool isAdded = true;
             Point translatedLocation = TranslatePoint(location);
-            // A location with a zero or negative coordinate passes this check and becomes a
-            // negative index.
-            if ((translatedLocation.X < mMaxX) && (translatedLocation.Y < mMaxY))
+            if ((translatedLocation.X >= 0) && (translatedLocation.Y >= 0) && (translatedLocation.X < mMaxX) && (translatedLocation.Y < mMaxY))
             {
                 mPlayField[(int)translatedLocation.X, (int)translatedLocation.Y] = card;
             }
@@ -89,7 +86,7 @@ namespace ConsoleApplication1
         private bool ValidateHousePos(Point realHouse)
         {
             bool houseIsValid = false;
-            if ((realHouse.X < mMaxX) && (realHouse.Y < mMaxY))
+            if ((realHouse.X >= 0) && (realHouse.Y >= 0) && (realHouse.X < mMaxX) && (realHouse.Y < mMaxY))
             {
                 if (mPlayField[(int)realHouse.X, (int)realHouse.Y] != null)
                 {
