@@ -151,14 +151,14 @@ namespace ConsoleApplication1
         /// </summary>
         static private bool ReadPlayFieldFile()
         {
-            Point mMaxBordSize = new Point();
+            Point maxBordSize = new Point();
             sHouse = new Point();
 
             try
             {
                 IniData data = sParser.LoadFile(sPlayfieldFile);
-                mMaxBordSize.X = Int32.Parse(data["speelveld"]["aantalveldenxas"]);
-                mMaxBordSize.Y = Int32.Parse(data["speelveld"]["aantalveldenyas"]);
+                maxBordSize.X = Int32.Parse(data["speelveld"]["aantalveldenxas"]);
+                maxBordSize.Y = Int32.Parse(data["speelveld"]["aantalveldenyas"]);
 
                 string cutStr = data["speelveld"]["eerstehuisdeel"];
                 string[] split = cutStr.Split(',');
@@ -178,7 +178,7 @@ namespace ConsoleApplication1
 
             // sBordFiller is created only when this returns true. Main reads from it only after
             // that.
-            return (VerifyAndCreatePlayField(mMaxBordSize));
+            return (VerifyAndCreatePlayField(maxBordSize));
             
         }
 
