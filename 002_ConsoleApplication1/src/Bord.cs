@@ -36,9 +36,7 @@ namespace ConsoleApplication1
         /// </summary>
         private Point TranslatePoint(Point location)
         {
-            Point translatePoint;
-            translatePoint = new Point(location.X - 1, location.Y - 1);
-            return translatePoint;
+            return new Point(location.X - 1, location.Y - 1);
         }
 
         /// <summary>
@@ -385,7 +383,7 @@ namespace ConsoleApplication1
         {
             get
             {
-                return (Object)mPointer;
+                return mPointer;
             }
         }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Windows;
-using ConsoleApplication1;
 using IniParser;
 using IniParser.Model;
 
