@@ -13,8 +13,7 @@ namespace ConsoleApplication1
         }
 
         /// <summary>
-        /// Reset is called before the foreach, apparently to restart the board's enumeration before
-        /// each pass.
+        /// Reset restarts the board's enumeration before the pass.
         /// </summary>
         public int CalcScore()
         {
